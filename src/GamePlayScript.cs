@@ -59,7 +59,7 @@ public class GamePlayScript : MonoBehaviour {
 			go.SetActive(false);
         }
 		Time.timeScale = 0;
-		TimeText.text= (Timer/60).ToString("00") + ":" + (Timer%60).ToString("00");
+		TimeText.text= ((int)(Timer/60)).ToString("00") + ":" + (Timer%60).ToString("00");
 	}
     void Update()
     {
