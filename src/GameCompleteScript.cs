@@ -43,7 +43,7 @@ public class GameCompleteScript : MonoBehaviour {
 		PlayerPrefs.SetInt("CurrentLevel",currentLevel);
 		if(currentLevel <= 10)
 		{
-			Application.LoadLevel("Level" + currentLevel);
+			Application.LoadLevel("Mode" + currentLevel);
 		}
 		else
 		{

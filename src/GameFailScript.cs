@@ -16,8 +16,8 @@ public class GameFailScript : MonoBehaviour {
 		if(other.gameObject.tag == "Player" && isFail == true)
 		{
 			isFail = false;
-		}
             FindObjectOfType<GamePlayScript>().ShowGameOver();
+		}
 	    }
 	public void HomeButtonClicked()
 	{
