@@ -13,7 +13,7 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static bool isInitialized { get; internal set; }
+        internal static bool isInitialized;
 
         public static void Initialize(string gameId, bool testMode)
         {

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float FrameTime = 0.1f;
+        const float FrameTime = 0.1f;
         internal static List<GameObject> scene = new List<GameObject>();
         internal static List<Invocation> invocations = new List<Invocation>();
         internal static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
