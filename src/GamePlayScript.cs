@@ -225,12 +225,12 @@ public class GamePlayScript : MonoBehaviour {
             isBus4Unlocked = true;
             PlayerPrefs.SetInt("Bus4UnLocked", 1);
         }
-        else if (!isBus5Unlocked && currentLevel == 7)
+        else if (!isBus5Unlocked && currentLevel == 8)
         {
             isBus5Unlocked = true;
             PlayerPrefs.SetInt("Bus5UnLocked", 1);
         }
-        else if (!isBus6Unlocked && currentLevel == 8)
+        else if (!isBus6Unlocked && currentLevel == 10)
         {
             isBus6Unlocked = true;
             PlayerPrefs.SetInt("Bus6UnLocked", 1);

@@ -59,6 +59,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 }
 	 void Interstitial_OnAdClosed (object sender, EventArgs e)
 	{
+		RequestInterstitialAds ();
 	}
 
 }

@@ -5,6 +5,7 @@ public class PauseDialogueHandler : MonoBehaviour {
 
 	public GameObject PauseDialogue;
 	public GameObject[] Buttons;
+	float volume = 1;
 	void Start () 
 	{
 	}
@@ -13,6 +14,7 @@ public class PauseDialogueHandler : MonoBehaviour {
 	{
 		PauseDialogue.SetActive(true);
 		Time.timeScale = 0;
+		volume = AudioListener.volume;
         if (Advertisement.IsReady())
         {
             Advertisement.Show();
@@ -25,7 +27,7 @@ public class PauseDialogueHandler : MonoBehaviour {
 	public void ResumeButtonClicked()
 	{
         FindObjectOfType<GoogleMobileAdsDemoScript>().ShowInterstitial();
-        AudioListener.volume = 1;
+        AudioListener.volume = volume;
 		PauseDialogue.SetActive(false);
 		Time.timeScale = 1;
     }

@@ -1,5 +1,5 @@
 // Stand-in for Google Mobile Ads (GoogleMobileAds.Api, AdMob): no ad network here. An interstitial is loaded
-// once LoadAd is called; showing an ad prints a line.
+// once LoadAd is called and serves one showing; showing an ad prints a line.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -43,6 +43,7 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
+            loaded = false;
             Console.WriteLine("AdMob: interstitial shown");
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }

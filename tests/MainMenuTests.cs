@@ -21,6 +21,8 @@ public class MainMenuTests : GameTest
         var ads = Find<GoogleMobileAdsDemoScript>();
         ads.ShowInterstitial();
         Assert.Contains("AdMob: interstitial shown", Printed());
+        ads.ShowInterstitial();
+        Assert.Contains("AdMob: interstitial shown", Printed());
         Application.LoadLevel("VehicleSelection");
         Engine.Frame();
         Assert.Same(ads, Find<GoogleMobileAdsDemoScript>());
