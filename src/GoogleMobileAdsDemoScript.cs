@@ -31,11 +31,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 	{
 		string ad_unit_ID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
-		string _adUnitID;
-
-		 _adUnitID = ad_unit_ID;
-
-		 interstitial = new InterstitialAd (_adUnitID);
+		 interstitial = new InterstitialAd (ad_unit_ID);
 
 		 AdRequest request = new AdRequest.Builder().Build ();
 
